@@ -7,8 +7,7 @@ namespace GoogleMobileAds.Api {
 	public enum AdPosition { Top, Bottom }
 
 	public class AdSize {
-		public int width, height;
-		public static AdSize Banner = new AdSize { width = 320, height = 50 };
+		public static AdSize Banner = new AdSize();
 	}
 
 	public class AdRequest {

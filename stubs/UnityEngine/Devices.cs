@@ -7,7 +7,7 @@ using System.IO;
 namespace UnityEngine {
 	public enum KeyCode { None, Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch {
 		public Vector2 position;

@@ -63,7 +63,6 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public bool useGravity = true;
 		public float drag;
-		public float mass = 1;
 		public Vector3 velocity;
 		Vector3 force;
 
@@ -76,10 +75,11 @@ namespace UnityEngine {
 		/// </summary>
 		internal void Step(float dt) {
 			if (useGravity) velocity.y -= 9.81f * dt;
-			velocity = velocity + force * (dt / mass);
+			velocity = velocity + force * dt;
 			force = new Vector3();
 			velocity = velocity * System.Math.Max(0, 1 - drag * dt);
-			transform.position = transform.position + velocity * dt;
+			if (velocity.x != 0 || velocity.y != 0 || velocity.z != 0)
+				transform.position = transform.position + velocity * dt;
 		}
 	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine {
 	/// Orthographic only.
 	/// </summary>
 	public class Camera : Behaviour {
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public int pixelWidth = 480, pixelHeight = 800;
 
