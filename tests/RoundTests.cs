@@ -11,9 +11,12 @@ public class RoundTests {
 	List<int> drops = new List<int>();
 	int frame;
 
+	/// <summary>
+	/// One frame; a test that waits for ten minutes of play waits for what won't come.
+	/// </summary>
 	void Step() {
 		Host.Frames(1);
-		frame++;
+		Assert.True(++frame < 36000);
 	}
 
 	/// <summary>
@@ -44,15 +47,15 @@ public class RoundTests {
 	/// <summary>
 	/// Lets the circles of the last round go, so that none meets the wheel of the next.
 	/// </summary>
-	static void ClearCircles() {
-		while (Engine.roots.Any(g => g.name == "fallingCircle(Clone)")) Host.Frames(1);
+	void ClearCircles() {
+		while (Engine.roots.Any(g => g.name == "fallingCircle(Clone)")) Step();
 	}
 
 	void PlayToTheEnd(string start) {
 		ClearCircles();
 		Host.Click(start);
 		Drop(false);
-		while (!Shown("GoButton")) Host.Frames(1);
+		while (!Shown("GoButton")) Step();
 	}
 
 	[Fact]
@@ -70,7 +73,7 @@ public class RoundTests {
 		Host.Click("SpinRight");
 		Host.Frames(6);
 		Assert.Equal(135, wheel.localEulerAngles.z, 3);
-		Assert.Single(Log().Split('\n').Where(l => l.Contains("whoosh")));
+		Assert.Single(Log().Split('\n'), l => l.Contains("whoosh"));
 
 		Drop(true);
 		Assert.Equal(1, Gameplay.playerScore);
