@@ -66,7 +66,8 @@ namespace UnityEngine {
 			foreach (GameObject g in Active()) {
 				Rigidbody body = g.GetComponent<Rigidbody>();
 				if (body) body.Step(Time.deltaTime);
-				if (g.GetComponent<SphereCollider>()) spheres.Add(g.GetComponent<SphereCollider>());
+				SphereCollider sphere = g.GetComponent<SphereCollider>();
+				if (sphere) spheres.Add(sphere);
 			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < spheres.Count; i++)
