@@ -63,8 +63,7 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public bool useGravity = true;
 		public float drag;
-		public Vector3 velocity;
-		Vector3 force;
+		Vector3 velocity, force;
 
 		public void AddForce(Vector3 f) {
 			force = force + f;

@@ -13,8 +13,10 @@ namespace UnityEngine {
 		/// </summary>
 		public static Camera main {
 			get {
-				foreach (GameObject g in Engine.Active())
-					if (g.tag == "MainCamera" && g.GetComponent<Camera>()) return g.GetComponent<Camera>();
+				foreach (GameObject g in Engine.Active()) {
+					Camera camera = g.GetComponent<Camera>();
+					if (g.tag == "MainCamera" && camera) return camera;
+				}
 				return null;
 			}
 		}
