@@ -164,9 +164,9 @@ public class GUIManager : MonoBehaviour {
 			break;
 		case "BackRate":
 			AudioManager.Instance.PlayMenuClick();
-			// Declining the prompt also counts as rated, but it is only persisted by a later
-			// SaveData call.
+			// Declining the prompt also counts as rated, and is saved at once.
 			SaveManager.ratedAlready = 1;
+			SaveManager.SaveData();
 			QuestionsOFF();
 			break;
 		case "BackOptions":
@@ -323,6 +323,7 @@ public class GUIManager : MonoBehaviour {
 	/// ToggleRefresh keeps them in step. Texture 1 means top, and a tap switches to bottom.
 	/// </summary>
 	void AdsLocation() {
+		if (bannerView != null) bannerView.Destroy();
 		if (adsLocationButton.sprite == adsLocationButtonTextures[1]) {
 			adsLocationButton.sprite = adsLocationButtonTextures[0];
 			SaveManager.adsLocation = 1;

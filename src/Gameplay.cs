@@ -78,6 +78,7 @@ public class Gameplay : MonoBehaviour {
 
     private void requestNewAd()
     {
+        interstitial.Destroy();
         this.interstitial = new GoogleMobileAds.Api.InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
 
         GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().AddTestDevice("TEST_DEVICE_ID_1").AddTestDevice("TEST_DEVICE_ID_2").Build();

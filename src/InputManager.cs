@@ -63,8 +63,8 @@ public class InputManager : MonoBehaviour {
 	/// Touches the input.
 	/// </summary>
 	void GetTouches() {
-		// Touches share one held-button field, so a second finger can release the first finger's
-		// button.
+		// Touches share one held-button field: while a button is held, another finger presses
+		// nothing, and a second finger can release the first finger's button.
 		foreach (Touch touch in Input.touches) {
 			//Convert touch position to world point
 			inputPos = Camera.main.ScreenToWorldPoint(touch.position);
@@ -77,7 +77,7 @@ public class InputManager : MonoBehaviour {
 				hit = Physics2D.Raycast(inputPos, new Vector2(0, 0), 0.1f, mask); // ignore checking the other layerMasks
 				
 				//Check if pressed button
-				if (hit.collider != null && !GUIManager.disableTouch) {
+				if (hit.collider != null && !GUIManager.disableTouch && !button) {
 					ButtonPressed(hit.transform); //pressed button
 				}
 			} else if (touch.phase == TouchPhase.Moved) {

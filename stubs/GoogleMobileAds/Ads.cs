@@ -37,6 +37,7 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd(AdRequest request) { Console.WriteLine("banner: loaded at " + position); }
 		public void Show() { Console.WriteLine("banner: shown at " + position); }
 		public void Hide() { Console.WriteLine("banner: hidden at " + position); }
+		public void Destroy() { Console.WriteLine("banner: destroyed at " + position); }
 	}
 
 	public class InterstitialAd {
@@ -56,6 +57,11 @@ namespace GoogleMobileAds.Api {
 
 		public void Show() {
 			Console.WriteLine("interstitial: shown");
+			loaded = false;
+		}
+
+		public void Destroy() {
+			Console.WriteLine("interstitial: destroyed");
 			loaded = false;
 		}
 	}
