@@ -29,11 +29,10 @@ public class AudioManager : MonoBehaviour {
 	public bool audioEnabled,musicEnabled;
 	private static AudioManager instance;
 
-	private int randChoice0;
-	private int randChoice01;
-	private int randChoice;
-	private int randChoice2;
-	private int randChoice3;
+	private int whooshPlayerIndex;
+	private int whooshClipIndex;
+	private int pointPlayerIndex;
+	private int pointClipIndex;
 
 	
 	/// <summary>
@@ -58,7 +57,7 @@ public class AudioManager : MonoBehaviour {
 		
 		if(SaveManager.musicEnabled == 1 ){
 			musicEnabled = true;
-			{if((musicPlayer)){musicPlayer.Play();}}
+			if (musicPlayer) musicPlayer.Play();
 		}
 		else
 		{
@@ -76,17 +75,17 @@ public class AudioManager : MonoBehaviour {
 			audioEnabled = false;
 			SaveManager.audioEnabled = 0;
 
-			{if((buttonPlayer)){buttonPlayer.Stop();}}
-			{if((ScorePlayer)){ScorePlayer.Stop();}}
-			{if((ScorePlayer2)){ScorePlayer2.Stop();}}
-			{if((ScorePlayer3)){ScorePlayer3.Stop();}}
-			{if((ExpandPopPlayer)){ExpandPopPlayer.Stop();}}
-			{if((FailPlayer)){FailPlayer.Stop();}}
-			{if((WhooshPlayer)){WhooshPlayer.Stop();}}
-			{if((WhooshPlayer2)){WhooshPlayer2.Stop();}}
-			{if((WhooshPlayer3)){WhooshPlayer3.Stop();}}
-			{if((WhooshPlayer4)){WhooshPlayer4.Stop();}}
-			{if((WhooshPlayer5)){WhooshPlayer5.Stop();}}
+			if (buttonPlayer) buttonPlayer.Stop();
+			if (ScorePlayer) ScorePlayer.Stop();
+			if (ScorePlayer2) ScorePlayer2.Stop();
+			if (ScorePlayer3) ScorePlayer3.Stop();
+			if (ExpandPopPlayer) ExpandPopPlayer.Stop();
+			if (FailPlayer) FailPlayer.Stop();
+			if (WhooshPlayer) WhooshPlayer.Stop();
+			if (WhooshPlayer2) WhooshPlayer2.Stop();
+			if (WhooshPlayer3) WhooshPlayer3.Stop();
+			if (WhooshPlayer4) WhooshPlayer4.Stop();
+			if (WhooshPlayer5) WhooshPlayer5.Stop();
 			
 			
 		} else {
@@ -109,21 +108,21 @@ public class AudioManager : MonoBehaviour {
 			musicEnabled = false;
 			SaveManager.musicEnabled = 0;
 			
-			{if((musicPlayer)){musicPlayer.Stop();}}
-			{if((GameMusicPlayer)){GameMusicPlayer.Stop();}}
+			if (musicPlayer) musicPlayer.Stop();
+			if (GameMusicPlayer) GameMusicPlayer.Stop();
 		}
 		else 
 		{
 			musicEnabled = true;
 			SaveManager.musicEnabled = 1;
-			{if((musicPlayer)){musicPlayer.Play();}}
+			if (musicPlayer) musicPlayer.Play();
 		}
 		
 		SaveManager.SaveData();
 
 	}
 	public void PlayMenuClick(){
-		if ((menuClickClip) && audioEnabled)
+		if (menuClickClip && audioEnabled)
 		{
 			buttonPlayer.clip = menuClickClip;
 			buttonPlayer.Play();
@@ -136,40 +135,40 @@ public class AudioManager : MonoBehaviour {
 	/// index is checked before it is re-rolled, and only indices 0 and 1 are ever chosen.
 	/// </summary>
 	public void PlayWhoosh(){
-		if ((whoosh[randChoice01]) && audioEnabled)
+		if (whoosh[whooshClipIndex] && audioEnabled)
 		{
 
-			randChoice01 = Random.Range(0, 2);
+			whooshClipIndex = Random.Range(0, 2);
 
-			if(randChoice0 == 0)
+			if(whooshPlayerIndex == 0)
 			{
-				WhooshPlayer.clip = whoosh[randChoice01];
+				WhooshPlayer.clip = whoosh[whooshClipIndex];
 				WhooshPlayer.Play();
-				randChoice0++;
+				whooshPlayerIndex++;
 			}
-			else if(randChoice0 == 1)
+			else if(whooshPlayerIndex == 1)
 			{
-				WhooshPlayer2.clip = whoosh[randChoice01];
+				WhooshPlayer2.clip = whoosh[whooshClipIndex];
 				WhooshPlayer2.Play();
-				randChoice0++;
+				whooshPlayerIndex++;
 			}
-			else if(randChoice0 == 2)
+			else if(whooshPlayerIndex == 2)
 			{
-				WhooshPlayer3.clip = whoosh[randChoice01];
+				WhooshPlayer3.clip = whoosh[whooshClipIndex];
 				WhooshPlayer3.Play();
-				randChoice0++;
+				whooshPlayerIndex++;
 			}
-			else if(randChoice0 == 3)
+			else if(whooshPlayerIndex == 3)
 			{
-				WhooshPlayer4.clip = whoosh[randChoice01];
+				WhooshPlayer4.clip = whoosh[whooshClipIndex];
 				WhooshPlayer4.Play();
-				randChoice0++;
+				whooshPlayerIndex++;
 			}
-			else if(randChoice0 == 4)
+			else if(whooshPlayerIndex == 4)
 			{
-				WhooshPlayer5.clip = whoosh[randChoice01];
+				WhooshPlayer5.clip = whoosh[whooshClipIndex];
 				WhooshPlayer5.Play();
-				randChoice0 = 0;
+				whooshPlayerIndex = 0;
 			}
 
 
@@ -182,28 +181,28 @@ public class AudioManager : MonoBehaviour {
 	/// ever picked.
 	/// </summary>
 	public void PlayPoint(){
-		if ((successJump[randChoice2]) && audioEnabled)
+		if (successJump[pointClipIndex] && audioEnabled)
 		{
 			
 			
-			randChoice2 = Random.Range(0, 2);
-			if(randChoice == 0)
+			pointClipIndex = Random.Range(0, 2);
+			if(pointPlayerIndex == 0)
 			{
-				ScorePlayer.clip = successJump[randChoice2];
+				ScorePlayer.clip = successJump[pointClipIndex];
 				ScorePlayer.Play();
-				randChoice++;
+				pointPlayerIndex++;
 			}
-			else if(randChoice == 1)
+			else if(pointPlayerIndex == 1)
 			{
-				ScorePlayer2.clip = successJump[randChoice2];
+				ScorePlayer2.clip = successJump[pointClipIndex];
 				ScorePlayer2.Play();
-				randChoice++;
+				pointPlayerIndex++;
 			}
-			else if(randChoice == 2)
+			else if(pointPlayerIndex == 2)
 			{
-				ScorePlayer3.clip = successJump[randChoice2];
+				ScorePlayer3.clip = successJump[pointClipIndex];
 				ScorePlayer3.Play();
-				randChoice =0;
+				pointPlayerIndex =0;
 			}
 
 
@@ -213,7 +212,7 @@ public class AudioManager : MonoBehaviour {
 
 
 	public void PlayFail(){
-		if ((fail) && audioEnabled)
+		if (fail && audioEnabled)
 		{
 			FailPlayer.clip = fail;
 			FailPlayer.Play();
@@ -221,7 +220,7 @@ public class AudioManager : MonoBehaviour {
 		
 	}
 	public void PlayExpandPop(){
-		if ((expandPop) && audioEnabled)
+		if (expandPop && audioEnabled)
 		{
 			ExpandPopPlayer.clip = expandPop;
 			ExpandPopPlayer.Play();
