@@ -97,7 +97,7 @@ public class GUIManager : MonoBehaviour {
 		
 		// bannerView is only assigned when adsLocation is 0 or 1. Any other stored value leaves it
 		// null, and the Show and Hide calls later would throw.
-		AdsLocation2();
+		CreateBannerAtSavedLocation();
 		
 		//unibill
 		Unibiller.onBillerReady += (state) => {
@@ -258,8 +258,7 @@ public class GUIManager : MonoBehaviour {
 			Application.OpenURL("http://twitter.com/cysanex");
 			break;
 		case "TweetScore":
-			string totalPoints = SaveManager.bestScore.ToString();
-			Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("I scored " + totalPoints + 
+			Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("I scored " + SaveManager.bestScore + 
 			                                                                             " in Color Catch by @cysanex #android " +
 			                                                                             "https://game.example/download"));
 			break;
@@ -294,15 +293,15 @@ public class GUIManager : MonoBehaviour {
 	/// Builds the banner at the startup position from the saved setting: 1 is bottom, 0 is top. It
 	/// is loaded hidden and shown only when play starts.
 	/// </summary>
-	void AdsLocation2() {
+	void CreateBannerAtSavedLocation() {
 		//bottom
 		if (SaveManager.adsLocation == 1) {
 			// Create a 320x50 banner at the bottom of the screen.
 			bannerView = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID", AdSize.Banner, AdPosition.Bottom);
 			// Create an ad request with the test devices.
-			AdRequest request2 = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
+			AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
 			// Load the banner with the request.
-			bannerView.LoadAd(request2);
+			bannerView.LoadAd(request);
 			bannerView.Hide();
 		}
 		
@@ -311,9 +310,9 @@ public class GUIManager : MonoBehaviour {
 			// Create a 320x50 banner at the top of the screen.
 			bannerView = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID", AdSize.Banner, AdPosition.Top);
 			// Create an ad request with the test devices.
-			AdRequest request2 = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
+			AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
 			// Load the banner with the request.
-			bannerView.LoadAd(request2);
+			bannerView.LoadAd(request);
 			bannerView.Hide();
 		}
 	}
@@ -331,9 +330,9 @@ public class GUIManager : MonoBehaviour {
 			// Create a 320x50 banner at the bottom of the screen.
 			bannerView = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID", AdSize.Banner, AdPosition.Bottom);
 			// Create an ad request with the test devices.
-			AdRequest request2 = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
+			AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
 			// Load the banner with the request.
-			bannerView.LoadAd(request2);
+			bannerView.LoadAd(request);
 			bannerView.Hide();
 			SaveManager.SaveData();
 		} else {
@@ -343,9 +342,9 @@ public class GUIManager : MonoBehaviour {
 			// Create a 320x50 banner at the top of the screen.
 			bannerView = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID", AdSize.Banner, AdPosition.Top);
 			// Create an ad request with the test devices.
-			AdRequest request2 = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
+			AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
 			// Load the banner with the request.
-			bannerView.LoadAd(request2);
+			bannerView.LoadAd(request);
 			bannerView.Hide();
 			SaveManager.SaveData();
 		}
