@@ -44,7 +44,7 @@ public class Gameplay : MonoBehaviour {
 
 
     private void Shrink() {
-		timedButtons1 = true;
+		timedButtonsOn = true;
 
 	}
 
@@ -92,7 +92,7 @@ public class Gameplay : MonoBehaviour {
     #region AD Related
     //AD Shenanigans
     private float timedButtons;
-    private bool timedButtons1;
+    private bool timedButtonsOn;
     private GoogleMobileAds.Api.InterstitialAd interstitial;
     private bool interstitialGo;
     private float delayForAd;
@@ -120,7 +120,7 @@ public class Gameplay : MonoBehaviour {
         #region AD Shenanigans
         // Round-end sequence started by Shrink: after 0.5 s the end buttons appear, either at once
         // or after a 2.15 s wait that lets an interstitial show first.
-        if (timedButtons1)
+        if (timedButtonsOn)
         {
 
             timedButtons += Time.deltaTime;
@@ -138,7 +138,7 @@ public class Gameplay : MonoBehaviour {
                         backButton.gameObject.SetActive(true);
                         replayButton.gameObject.SetActive(true);
                         highScoreVisible.gameObject.SetActive(true);
-                        timedButtons1 = false;
+                        timedButtonsOn = false;
                         timedButtons = 0.0F;
                         
                         SaveManager.showAd += 1;
@@ -182,7 +182,7 @@ public class Gameplay : MonoBehaviour {
                             backButton.gameObject.SetActive(true);
                             replayButton.gameObject.SetActive(true);
                             highScoreVisible.gameObject.SetActive(true);
-                            timedButtons1 = false;
+                            timedButtonsOn = false;
                             timedButtons = 0.0F;
                             timedButtonsAdDelay = false;
                             delayForAd = 0.0F;
@@ -197,7 +197,7 @@ public class Gameplay : MonoBehaviour {
                     backButton.gameObject.SetActive(true);
                     replayButton.gameObject.SetActive(true);
                     highScoreVisible.gameObject.SetActive(true);
-                    timedButtons1 = false;
+                    timedButtonsOn = false;
                     timedButtons = 0.0F;
                 }
                 
