@@ -60,7 +60,7 @@ public class InputManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Touches the input.
+	/// Gets the touches on the phone.
 	/// </summary>
 	void GetTouches() {
 		// Touches share one held-button field: while a button is held, another finger presses
@@ -98,7 +98,7 @@ public class InputManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Buttons the pressed.
+	/// Grows the pressed button and holds it.
 	/// </summary>
 	void ButtonPressed(Transform b) {
 		// Only objects tagged "Button" react. The rest are ignored, and no button is held.
@@ -114,7 +114,7 @@ public class InputManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Buttons the released.
+	/// Shrinks the held button back and lets it go.
 	/// </summary>
 	void ButtonReleased() {
 		tempPos = button.localScale;
